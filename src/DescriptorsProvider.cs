@@ -36,18 +36,18 @@ namespace Reliable.BusinessDomains.Descriptors
         var result = new Dictionary<int, IReadOnlyDictionary<string, string>>();
         foreach (var systemId in systemObjectMnemonics.Keys)
         {
-          var temp = new Dictionary<string, string>();
+          var descriptors = new Dictionary<string, string>();
 
           // A duplicate mnemonic cannot occur, because each system's mnemonics arrive as a set.
           foreach (var mnemonic in systemObjectMnemonics[systemId])
           {
-            temp[mnemonic] = descriptorsAccessor.GetDescriptor(systemId, mnemonic);
+            descriptors[mnemonic] = descriptorsAccessor.GetDescriptor(systemId, mnemonic);
             // Cancellation is checked only after each lookup, so one slow accessor call still runs
             // to completion before the token is seen.
             token.ThrowIfCancellationRequested();
           }
 
-          result[systemId] = new Dictionary<string, string>(temp);
+          result[systemId] = new Dictionary<string, string>(descriptors);
         }
 
         return result;
