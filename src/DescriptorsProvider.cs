@@ -47,7 +47,7 @@ namespace Reliable.BusinessDomains.Descriptors
             token.ThrowIfCancellationRequested();
           }
 
-          result[systemId] = new Dictionary<string, string>(descriptors);
+          result[systemId] = descriptors;
         }
 
         return result;
