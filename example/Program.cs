@@ -17,9 +17,9 @@ namespace Example
     public Dictionary<(int, string), string> Short = new Dictionary<(int, string), string>();
     public Dictionary<(int, string), string> Full = new Dictionary<(int, string), string>();
 
-    public string GetDescriptor(ISystemObjectIdentity o) => GetDescriptor(o.SystemId, o.Mnemonic);
+    public string GetDescriptor(ISystemObjectIdentity systemObject) => GetDescriptor(systemObject.SystemId, systemObject.Mnemonic);
     public string GetDescriptor(int systemId, string mnemonic) => Short.GetValueOrDefault((systemId, mnemonic));
-    public string GetFullDescriptor(ISystemObjectIdentity o) => Full.GetValueOrDefault((o.SystemId, o.Mnemonic));
+    public string GetFullDescriptor(ISystemObjectIdentity systemObject) => Full.GetValueOrDefault((systemObject.SystemId, systemObject.Mnemonic));
   }
 
   public static class Program
@@ -30,10 +30,10 @@ namespace Example
       accessor.Short[(1, "PUMP")] = "Pump"; accessor.Full[(1, "PUMP")] = "Station / Pump";
       accessor.Short[(1, "VALVE")] = "Valve"; accessor.Short[(3, "A1")] = "Sensor";
       var provider = new DescriptorsProvider(accessor);
-      foreach (var o in new[] { new SystemObject { SystemId = 1, Mnemonic = "PUMP" }, new SystemObject { SystemId = 3, Mnemonic = "A1" } })
+      foreach (var systemObject in new[] { new SystemObject { SystemId = 1, Mnemonic = "PUMP" }, new SystemObject { SystemId = 3, Mnemonic = "A1" } })
       {
-        Console.WriteLine($"short {o.SystemId}/{o.Mnemonic}: {provider.GetDescriptor(o)}");
-        Console.WriteLine($"full {o.SystemId}/{o.Mnemonic}: {provider.GetFullDescriptorAsync(o, CancellationToken.None).Result}");
+        Console.WriteLine($"short {systemObject.SystemId}/{systemObject.Mnemonic}: {provider.GetDescriptor(systemObject)}");
+        Console.WriteLine($"full {systemObject.SystemId}/{systemObject.Mnemonic}: {provider.GetFullDescriptorAsync(systemObject, CancellationToken.None).Result}");
       }
 
       var batch = new Dictionary<int, ISet<string>> { [1] = new HashSet<string> { "PUMP", "VALVE" }, [3] = new HashSet<string> { "A1" } };
